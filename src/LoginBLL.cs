@@ -186,7 +186,7 @@ namespace IS.DaldeNia.BLL.Common
                 AdministrationDAO.PasswordChanged(new PasswordChange
                 {
                     Login = login,
-                    Hash = newPassword.GetHashCode().ToString()
+                    Hash = newPassword.DESEncrypt()
                 });
             }
         }

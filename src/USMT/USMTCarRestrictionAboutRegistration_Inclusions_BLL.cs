@@ -23,7 +23,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
             _infoMsgBll.IsChangeWithoutSave = true;
             //Переопределение для обновлении всех данных
             var strategyAdd = new USMTCarRestrictionAboutRegistration_Inclusions_AddItemStrategy(GetCRUDDAO(), uow);
-            GetItemStrategyFactory().ReplaceStrategy(ExecuteType.Create, strategyAdd);
+            GetItemStrategyFactory().ReplaceStrategy(ExecuteType.Add, strategyAdd);
         }
 
         public override IAbstractDAO<USMTCarRestrictionAboutRegistration> GetCRUDDAO()

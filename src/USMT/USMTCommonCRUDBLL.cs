@@ -4,7 +4,6 @@ using IS.DaldeNia.BLL.Common.Interfaces;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.Platform.BLL;
 using IS.DaldeNia.Platform.Core.Data;
-using IS.DaldeNia.Platform.Core.Data.Infrastructure.Interface;
 using IS.DaldeNia.Platform.DAL.Common;
 
 namespace IS.DaldeNia.BLL.Common.USMT

@@ -1,7 +1,6 @@
 namespace IS.DaldeNia.BLL.Common.USMT.RegRestrictions
 {
     using System;
-    using IS.DaldeNia.BLL.Common.USMT.Validation;
     using IS.DaldeNia.Core.Data.Consts;
     using IS.DaldeNia.DAL.Common;
     using IS.DaldeNia.Platform.BLL.CreateItemStrategy;
@@ -10,7 +9,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.RegRestrictions
     using IS.DaldeNia.Platform.Common;
     using IS.DaldeNia.Platform.Core.Data;
     using IS.DaldeNia.Platform.DAL.Common;
-    using IS.DaldeNia.Platform.DAL.Common.ParamQuery;
 
     /// <summary>
     /// Страт по добавлению исключения из реестра «Сведения о регистрации»

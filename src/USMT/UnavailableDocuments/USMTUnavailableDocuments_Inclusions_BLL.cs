@@ -1,7 +1,6 @@
 namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
 {
     using System.Collections.Generic;
-    using IS.DaldeNia.BLL.Common.USMT.InformationMessage;
     using IS.DaldeNia.DAL.Common;
     using IS.DaldeNia.Platform.BLL;
     using IS.DaldeNia.Platform.BLL.CreateItemStrategy;
@@ -14,7 +13,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
     using IS.DaldeNia.Platform.Core.Configuration;
     using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
     using IS.DaldeNia.Platform.DAL.Common;
-    using IS.DaldeNia.Platform.DAL.Common.ParamQuery;
 
     /// <summary>
     /// Business rules for registry entries on unavailable documents. Every successful save also

@@ -2,7 +2,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
 {
     using System;
     using IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments;
-    using IS.DaldeNia.BLL.Common.USMT.Validation;
     using IS.DaldeNia.Core.Data.Consts;
     using IS.DaldeNia.DAL.Common;
     using IS.DaldeNia.Platform.BLL.CreateItemStrategy;
@@ -12,7 +11,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
     using IS.DaldeNia.Platform.Common;
     using IS.DaldeNia.Platform.Core.Data;
     using IS.DaldeNia.Platform.DAL.Common;
-    using IS.DaldeNia.Platform.DAL.Common.ParamQuery;
 
     /// <summary>
     /// Страт по добавлению недоступного рег.документа

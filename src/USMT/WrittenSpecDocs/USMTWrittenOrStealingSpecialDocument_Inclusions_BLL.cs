@@ -34,7 +34,7 @@ namespace IS.DaldeNia.BLL.Common.USMT.WrittenSpecDocs
             // other operations keep their default strategies.
             var addStrategy = new USMTWrittenOrStealingSpecialDocument_Inclusions_AddItemStrategy(
                 GetCRUDDAO(), uow);
-            GetItemStrategyFactory().ReplaceStrategy(ExecuteType.ForAdd, addStrategy);
+            GetItemStrategyFactory().ReplaceStrategy(ExecuteType.Add, addStrategy);
         }
         
 	    /// <summary>

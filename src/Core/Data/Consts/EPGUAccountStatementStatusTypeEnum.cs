@@ -1,0 +1,10 @@
+// Stand-in written for this layer: status of an EPGU statement.
+namespace IS.DaldeNia.Core.Data.Consts
+{
+    /// <summary>
+    /// Статус заявления ЕПГУ; значения этим слоем не используются.
+    /// </summary>
+    public enum EPGUAccountStatementStatusTypeEnum
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace IS.DaldeNia.Platform.BLL.Infrastructure.Enum
+{
+    public enum OrderType
+    {
+        ASC,
+        DESC
+    }
+}
