@@ -55,11 +55,11 @@ namespace IS.DaldeNia.BLL.Common.PrintHelper
                 string templatePath = templateFolderPath + "/" + TemplatesDirectory + "/" + path;
                 if (!string.IsNullOrWhiteSpace(CustomTemplateSubDir) && path.Contains(BlankDirectory))
                 {
-                    string templatesPath = templateFolderPath + "\\" + TemplatesDirectory;
+                    string templatesPath = templateFolderPath + "/" + TemplatesDirectory;
                     string fileName = Path.GetFileName(path);
-                    if (Directory.Exists(templatesPath + "\\" + BlankDirectory + "\\" + CustomSubDirectory + "\\" + CustomTemplateSubDir) && File.Exists(templatesPath + "\\" + BlankDirectory + "\\" + CustomSubDirectory + "\\" + CustomTemplateSubDir + "\\" + fileName))
+                    if (Directory.Exists(templatesPath + "/" + BlankDirectory + "/" + CustomSubDirectory + "/" + CustomTemplateSubDir) && File.Exists(templatesPath + "/" + BlankDirectory + "/" + CustomSubDirectory + "/" + CustomTemplateSubDir + "/" + fileName))
                     {
-                        templatePath = templatesPath + "\\" + BlankDirectory + "\\" + CustomSubDirectory + "\\" + CustomTemplateSubDir + "\\" + fileName;
+                        templatePath = templatesPath + "/" + BlankDirectory + "/" + CustomSubDirectory + "/" + CustomTemplateSubDir + "/" + fileName;
                     }
                 }
                 ((HtmlDocument)hDoc).Text = System.IO.File.ReadAllText(templatePath);

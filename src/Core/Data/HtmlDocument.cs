@@ -1,4 +1,3 @@
-// Stand-in written for this layer: an HTML print document held as text.
 namespace IS.DaldeNia.Core.Data
 {
     /// <summary>

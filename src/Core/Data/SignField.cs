@@ -1,4 +1,3 @@
-// Stand-in written for this layer: the signing certificate shown in a document's signature stamp.
 using System;
 
 namespace IS.DaldeNia.Core.Data

@@ -1,4 +1,3 @@
-// Stand-in written for this layer: status of an EPGU statement.
 namespace IS.DaldeNia.Core.Data.Consts
 {
     /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in written for this layer: direction of EPGU statements.
 namespace IS.DaldeNia.Core.Data.Consts
 {
     /// <summary>

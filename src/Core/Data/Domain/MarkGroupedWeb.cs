@@ -1,4 +1,3 @@
-// Stand-in written for this layer: a mark group picked in a print filter.
 namespace IS.DaldeNia.Core.Data.Domain
 {
     /// <summary>

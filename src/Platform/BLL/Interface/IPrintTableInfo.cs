@@ -1,4 +1,3 @@
-// Stand-in written for this layer: marker interface of print parameter sets.
 using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
 
 namespace IS.DaldeNia.Platform.BLL.Interface

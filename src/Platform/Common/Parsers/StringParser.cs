@@ -1,4 +1,3 @@
-// Stand-in written for this layer: string helpers used when printing.
 using System;
 using System.Linq;
 

@@ -1,4 +1,3 @@
-// Stand-in written for this layer: per-region print settings read from the app settings.
 using System;
 using System.Linq;
 using IS.DaldeNia.Platform.Common;

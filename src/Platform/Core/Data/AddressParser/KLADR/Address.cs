@@ -1,4 +1,3 @@
-// Stand-in written for this layer: an address split into its KLADR parts.
 namespace IS.DaldeNia.Platform.Core.Data.AddressParser.KLADR
 {
     /// <summary>

@@ -1,4 +1,3 @@
-// Stand-in written for this layer: splits a comma-separated address string into its parts.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-// Stand-in written for this layer: a region known to the KLADR classifier.
 namespace IS.DaldeNia.Platform.Core.Data.AddressParser.KLADR
 {
     /// <summary>
