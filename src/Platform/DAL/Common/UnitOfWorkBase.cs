@@ -5,7 +5,8 @@ namespace IS.DaldeNia.Platform.DAL.Common
 {
     /// <summary>
     /// One open connection to the database and, for a unit of work that waits for Commit, its
-    /// transaction. Every DAO built on it runs its commands here.
+    /// transaction, begun by the first write so that reads hold no lock in the meantime. Every DAO
+    /// built on it runs its commands here.
     /// </summary>
     public abstract class UnitOfWorkBase : IDisposable
     {
@@ -18,7 +19,6 @@ namespace IS.DaldeNia.Platform.DAL.Common
             connection = new SqliteConnection(connectionString);
             connection.Open();
             this.useTransaction = useTransaction;
-            BeginTransaction();
         }
 
         /// <summary>
@@ -26,6 +26,8 @@ namespace IS.DaldeNia.Platform.DAL.Common
         /// </summary>
         public SqliteCommand CreateCommand(string sql, params object[] values)
         {
+            if (useTransaction && transaction == null && !sql.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
+                transaction = connection.BeginTransaction();
             var command = connection.CreateCommand();
             command.CommandText = sql;
             command.Transaction = transaction;
@@ -42,7 +44,7 @@ namespace IS.DaldeNia.Platform.DAL.Common
         }
 
         /// <summary>
-        /// Writes what waits in the transaction and opens the next one.
+        /// Writes what waits in the transaction.
         /// </summary>
         public void Commit()
         {
@@ -50,12 +52,7 @@ namespace IS.DaldeNia.Platform.DAL.Common
                 return;
             transaction.Commit();
             transaction.Dispose();
-            BeginTransaction();
-        }
-
-        private void BeginTransaction()
-        {
-            transaction = useTransaction ? connection.BeginTransaction(true) : null;
+            transaction = null;
         }
 
         public void Dispose()
