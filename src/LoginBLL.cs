@@ -155,7 +155,7 @@ namespace IS.DaldeNia.BLL.Common
                         {
                             if (days > 0)
                             {
-                                string day = days.ToString().EndsWith("1") ? "ся" : "ось";
+                                string day = days % 10 == 1 && days % 100 != 11 ? "ся" : "ось";
                                 message = $"До обязательной смены пароля остал{day} {days} {DateHelper.GetStringCountDay(days)}. Хотите сменить пароль сейчас?";
                                 mustChangePassword = false;
                                 questionChangePassword = true;

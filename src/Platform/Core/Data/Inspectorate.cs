@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace IS.DaldeNia.Platform.Core.Data
 {
     /// <summary>
@@ -10,5 +12,11 @@ namespace IS.DaldeNia.Platform.Core.Data
         public string ShortPrintName { get; set; }
 
         public string RegionCode { get; set; }
+
+        /// <summary>
+        /// The inspectorate's options: the path the audit log follows from an inspectorate to the
+        /// log of its options.
+        /// </summary>
+        public List<Option> Options { get; set; }
     }
 }
