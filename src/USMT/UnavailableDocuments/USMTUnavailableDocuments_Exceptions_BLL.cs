@@ -9,7 +9,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
     using IS.DaldeNia.Platform.BLL.Interface;
     using IS.DaldeNia.Platform.BLL.Param;
     using IS.DaldeNia.Platform.Core.Data;
-    using IS.DaldeNia.Platform.Core.Configuration;
     using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
     using IS.DaldeNia.Platform.DAL.Common;
 

@@ -10,7 +10,6 @@ namespace IS.DaldeNia.BLL.Common.USMT.UnavailableDocuments
     using IS.DaldeNia.Platform.BLL.Param;
     using IS.DaldeNia.Platform.Core.Data;
     using IS.DaldeNia.Platform.Core.Data.Enum;
-    using IS.DaldeNia.Platform.Core.Configuration;
     using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
     using IS.DaldeNia.Platform.DAL.Common;
 
