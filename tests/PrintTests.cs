@@ -42,6 +42,8 @@ namespace IS.DaldeNia.BLL.Common.Tests
             PrintHtmlHelper.SetTableTR(null, doc, "ROWS", new[,] { { "Трактор", "МТЗ-82" }, { "Экскаватор", "<ЭО-2621>" } }, 2, 2);
             PrintHtmlHelper.SetCellCross(doc, 1, 1, 1);
             PrintHtmlHelper.ReleaseWord(doc);
+            // Another user's print released meanwhile leaves this caller's file name as it was.
+            System.Threading.Tasks.Task.Run(() => PrintHtmlHelper.ReleaseWord(PrintHtmlHelper.OpenWorkbook("другой"))).Wait();
 
             string nl = Environment.NewLine;
             string expected = "<p>ООО &quot;Рога &amp; Копыта&quot;<br/>г. Москва</p><p>05.03.2026| | </p><p><br/>Замечаний нет</p>"

@@ -11,12 +11,13 @@ namespace IS.DaldeNia.BLL.Common.PrintHelper
 {
     /// <summary>
     /// Fills HTML print templates by replacing "{NAME}" placeholders and renders the result to PDF.
-    /// State lives in static fields, so concurrent callers share CustomTemplateSubDir and
-    /// DownloadFileName.
+    /// CustomTemplateSubDir is a static field that concurrent callers share; DownloadFileName is
+    /// kept apart for each call flow, so each caller reads the file it released.
     /// </summary>
     public class PrintHtmlHelper
     {
-        public static string DownloadFileName;
+        private static readonly System.Threading.AsyncLocal<string> downloadFileName = new System.Threading.AsyncLocal<string>();
+        public static string DownloadFileName { get { return downloadFileName.Value; } set { downloadFileName.Value = value; } }
 
         public static string CustomTemplateSubDir;
 
@@ -236,7 +237,7 @@ namespace IS.DaldeNia.BLL.Common.PrintHelper
 
         /// <summary>
         /// Writes the document to Temp/yyyy/MM/dd under the application directory with a GUID name
-        /// and stores the path in the shared DownloadFileName.
+        /// and stores the path in DownloadFileName for this call flow.
         /// </summary>
         public static void ReleaseWord(object word)
         {
