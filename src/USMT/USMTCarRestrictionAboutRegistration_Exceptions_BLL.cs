@@ -93,14 +93,12 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             try
             {
-                // The DAO is cast to the platform type because the Create methods exist only
-                // there; a different DAO type would make this cast throw, and that is rewrapped
-                // below.
-                return ((PlatformUSMTInformationMessageDAO) (GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateQueryStartAndEndDate(startDate, endDate, eventType);
+                // The Create methods are inherited from the platform's message DAO.
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateQueryStartAndEndDate(startDate, endDate, eventType);
             }
             catch (Exception ex)
             {
-                // Every failure, including a failed cast, is rethrown as a plain Exception with
+                // Every failure is rethrown as a plain Exception with
                 // one shared text and the original kept as the inner exception.
                 throw new Exception("Возникли проблемы при создании запроса ФГИС УСМТ", ex);
             }
@@ -113,7 +111,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             try
             {
-                return ((PlatformUSMTInformationMessageDAO) (GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateQueryStatusClaim(claimNumber);
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateQueryStatusClaim(claimNumber);
             }
             catch (Exception ex)
             {
@@ -130,7 +128,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
             try
             {
                 // The item is passed straight to the DAO; a null item is not checked here.
-                return (((PlatformUSMTInformationMessageDAO)GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateExcludeDateFromTheRegistry(item);
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateExcludeDateFromTheRegistry(item);
             }
             catch (Exception ex)
             {
@@ -146,7 +144,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             try
             {
-                return (((PlatformUSMTInformationMessageDAO)GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateUnavailableDocument(item);
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateUnavailableDocument(item);
             }
             catch (Exception ex)
             {
@@ -162,7 +160,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             try
             {
-                return (((PlatformUSMTInformationMessageDAO)GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateWrittenOrStealingSpecialDocument(item);
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateWrittenOrStealingSpecialDocument(item);
             }
             catch (Exception ex)
             {
@@ -178,7 +176,7 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             try
             {
-                return (((PlatformUSMTInformationMessageDAO)GetDAOFactory().GetDAO<USMTInformationMessageDAO>())).CreateCarRestrictionAboutRegistration(item);
+                return GetDAOFactory().GetDAO<USMTInformationMessageDAO>().CreateCarRestrictionAboutRegistration(item);
             }
             catch (Exception ex)
             {
