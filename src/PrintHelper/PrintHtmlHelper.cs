@@ -173,8 +173,7 @@ namespace IS.DaldeNia.BLL.Common.PrintHelper
 
         private static int GetIndexOfLabel(HtmlDocument obj, string label)
         {
-            var index =  obj.Text.IndexOf(label);
-            return index;
+            return obj.Text.IndexOf(label);
         }
 
         private static int GetStartTD(HtmlDocument obj, string label)
