@@ -47,13 +47,13 @@ namespace IS.DaldeNia.BLL.Common.USMT
         {
             var result = base.IsValidate(item, baseParamValidate);
             return result.Validate(
-                new Action<ValidateResult>(_ =>
+                validateResult =>
                 {
                     if (item.VehicleProductionYear < 1930 || item.VehicleProductionYear > DateTime.Now.Year)
                     {
-                        _.AddError("Год выпуска машины не может быть меньше 1930-го года или больше текущего", MessageType.Error);
+                        validateResult.AddError("Год выпуска машины не может быть меньше 1930-го года или больше текущего", MessageType.Error);
                     }
-                })
+                }
             );
         }
 
