@@ -27,7 +27,7 @@ namespace IS.DaldeNia.BLL.Common.Tests
         }
 
         [Fact]
-        public void TemplateIsFilledAndReleased()
+        public async System.Threading.Tasks.Task TemplateIsFilledAndReleased()
         {
             WriteTemplate("Бланки/Акт.html", "<p>{NAME}</p><p>{DATE}|{NO_DATE}|{EMPTY}</p><p>{NOTE}</p>"
                 + "<table><tr class=\"{display1}\"><td>Х</td></tr><tr {ROWS}><td class=\"c\"></td></tr></table>");
@@ -43,7 +43,7 @@ namespace IS.DaldeNia.BLL.Common.Tests
             PrintHtmlHelper.SetCellCross(doc, 1, 1, 1);
             PrintHtmlHelper.ReleaseWord(doc);
             // Another user's print released meanwhile leaves this caller's file name as it was.
-            System.Threading.Tasks.Task.Run(() => PrintHtmlHelper.ReleaseWord(PrintHtmlHelper.OpenWorkbook("другой"))).Wait();
+            await System.Threading.Tasks.Task.Run(() => PrintHtmlHelper.ReleaseWord(PrintHtmlHelper.OpenWorkbook("другой")));
 
             string nl = Environment.NewLine;
             string expected = "<p>ООО &quot;Рога &amp; Копыта&quot;<br/>г. Москва</p><p>05.03.2026| | </p><p><br/>Замечаний нет</p>"
